@@ -50,11 +50,9 @@ namespace Sage.UI.AppShell {
             XmlTextWriter xtw = new XmlTextWriter( sw );
 
             xtw.WriteStartElement( "Themes" );
-            // Name includes the ".vtf" extension, while GetTheme expects the name without it,
-            // because GetThemePath appends ".vtf".
             foreach ( FileInfo fileInfo in inf.GetFiles( "*.vtf" ) ) {
                 xtw.WriteStartElement( "Theme" );
-                xtw.WriteAttributeString( "Name", fileInfo.Name );
+                xtw.WriteAttributeString( "Name", Path.GetFileNameWithoutExtension( fileInfo.Name ) );
                 xtw.WriteEndElement();
             }
             xtw.WriteEndElement();
