@@ -41,14 +41,14 @@ namespace Sage.UI.AppShell
 				// With no resolver, external DTDs and entities named in the theme file are not
 				// fetched while loading.
 				themeDocument.XmlResolver = null;
-				// A parse failure is only logged below, not rethrown, so the caller sees success
-				// and GetInfo then throws for any element.
+				// A parse failure is logged below and rethrown to the caller.
 				themeDocument.Load( themeFile ); 
 			}
 			catch ( Exception exception )
 			{
 				string message = string.Format( CultureInfo.CurrentCulture, "Error loading {0}. Details: {1}", themeFile, exception.Message );
 				EventLogger.WriteMessage( typeof( Theme ).Name, message, MessageType.Error );
+				throw;
 			}
 		}
 

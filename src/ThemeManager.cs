@@ -78,11 +78,13 @@ namespace Sage.UI.AppShell {
 
             ITheme theme = null;
             // The cache is keyed by the resolved name, so full-colour and low-colour variants are
-            // cached separately.
-            if ( _loadedThemes.Contains( themeName ) ) {
-                theme = (ITheme)_loadedThemes[ themeName ];
-            } else {
-                theme = LoadTheme( themeName );
+            // cached separately; remote clients call on several threads, so it is locked.
+            lock ( _loadedThemes.SyncRoot ) {
+                if ( _loadedThemes.Contains( themeName ) ) {
+                    theme = (ITheme)_loadedThemes[ themeName ];
+                } else {
+                    theme = LoadTheme( themeName );
+                }
             }
 
             if ( theme == null ) {
@@ -129,11 +131,8 @@ namespace Sage.UI.AppShell {
             // parse the xml
             Theme theme = new Theme();
             try {
-                // A missing file throws and is logged, returning null; an unparsable file is only
-                // logged inside Load, so the theme is still cached here.
+                // A missing or unparsable file throws and is logged, returning null.
                 theme.Load( themeFile );
-                // Two concurrent first requests for one name can both reach here; the second Add
-                // throws, which is caught, logged and returns null.
                 _loadedThemes.Add( themeName, theme );
                 return theme;
             } catch ( Exception exception ) {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml;
 using Xunit;
 
@@ -17,6 +18,11 @@ namespace Sage.UI.AppShell.Tests {
             Assert.Equal( new[] { "Blue", "Red" }, names );
 
             Assert.Equal( Colors( "Red" ), themes.GetTheme( names[ 1 ] ).GetInfo( "Colors" ) );
+
+            ThemeManager shellThemes = new ThemeManager { ThemeFolder = MakeThemeFolder( Enumerable.Range( 0, 20 ).Select( theme => "Theme" + theme ).ToArray() ) };
+            for ( int theme = 0; theme < 20; theme++ ) {
+                Parallel.For( 0, 4, request => shellThemes.GetTheme( "Theme" + theme ) );
+            }
         }
 
         [Fact]
@@ -26,6 +32,8 @@ namespace Sage.UI.AppShell.Tests {
 
             themes.ThemeFolder = MakeThemeFolder( "Blue" );
             Assert.Throws<InvalidOperationException>( () => themes.GetTheme( "Green" ) );
+            File.WriteAllText( Path.Combine( themes.ThemeFolder, "Broken.vtf" ), "<Theme>" );
+            Assert.Throws<InvalidOperationException>( () => themes.GetTheme( "Broken" ) );
             Assert.Throws<ArgumentException>( () => themes.GetTheme( "Blue" ).GetInfo( "Fonts" ) );
         }
 
