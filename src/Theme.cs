@@ -61,10 +61,9 @@ namespace Sage.UI.AppShell
 			string document = null;
 
 			// Get information
-			XmlNode currentNode = null;
 			// The descendant axis returns the first element of that name anywhere in the document;
 			// type is placed into the XPath as given.
-			currentNode = themeDocument.SelectSingleNode( "//" + type );
+			XmlNode currentNode = themeDocument.SelectSingleNode( "//" + type );
 			if ( null != currentNode )
 			{
 				document = currentNode.OuterXml;
